@@ -1,0 +1,103 @@
+using System;
+using System.IO;
+using System.Security.Cryptography;
+using System.Text;
+
+namespace OBDALIA.Utils
+{
+	public static class Crypto
+	{
+		private static DESCryptoServiceProvider _cryptoProvider;
+		private static readonly string SALT = "SALT_PLACEHOLDER";
+
+		/// <summary>
+		/// Initializes the service provider with the salted key, a basic mode and padding.
+		/// </summary>
+		public static void Init(string key)
+		{
+			_cryptoProvider = new DESCryptoServiceProvider();
+
+			var bytes = new Rfc2898DeriveBytes(key, Encoding.ASCII.GetBytes(SALT));
+
+			_cryptoProvider.Mode    = CipherMode.CBC;
+			_cryptoProvider.Padding = PaddingMode.PKCS7;
+
+			_cryptoProvider.Key = bytes.GetBytes(_cryptoProvider.KeySize / 8);
+			_cryptoProvider.IV  = bytes.GetBytes(_cryptoProvider.BlockSize / 8);
+		}
+
+		/// <summary>
+		/// Returns the encryption of data.
+		/// </summary>
+		/// <param name="data">Data to be encrypted.</param>
+		/// <returns>Encrypted data object.</returns>
+		public static string DESEncrypt (string data)
+		{
+			byte[] encrypted = null;
+			ICryptoTransform cryptoEncrypt = _cryptoProvider.CreateEncryptor();
+			using (var MemoryStream = new MemoryStream())
+			{
+				using (var encryptStream = new CryptoStream(MemoryStream, cryptoEncrypt, CryptoStreamMode.Write))
+				{
+					using (var writer = new StreamWriter(encryptStream))
+					{
+						writer.Write(data);
+					}
+					encrypted = MemoryStream.ToArray();
+				}
+			}
+			return Convert.ToBase64String(encrypted);
+		}
+
+		public static string DESEncrypt(string key, string data)
+		{
+			var cryptoProvider = new DESCryptoServiceProvider();
+			var cryptoCode = new Rfc2898DeriveBytes(key, Encoding.ASCII.GetBytes(SALT));
+
+			cryptoProvider.Mode    = CipherMode.CBC;
+			cryptoProvider.Padding = PaddingMode.PKCS7;
+			
+			cryptoProvider.Key = cryptoCode.GetBytes(cryptoProvider.KeySize / 8);
+			cryptoProvider.IV  = cryptoCode.GetBytes(cryptoProvider.BlockSize / 8);
+
+			byte[] encrypted = null;
+			ICryptoTransform cryptoEncrypt = cryptoProvider.CreateEncryptor();
+			using (var MemoryStream = new MemoryStream())
+			{
+				using (var encryptStream = new CryptoStream(MemoryStream, cryptoEncrypt, CryptoStreamMode.Write))
+				{
+					using (var writer = new StreamWriter(encryptStream))
+					{
+						writer.Write(data);
+					}
+					encrypted = MemoryStream.ToArray();
+				}
+			}
+			return Convert.ToBase64String(encrypted);
+		}
+
+		/// <summary>
+		/// Returns the decryption of data.
+		/// </summary>
+		/// <param name="data">data to be decrypted.</param>
+		/// <returns>Decrypted data.</returns>
+		public static string DESDecrypt(string data, string key = null)
+		{
+			byte[] bytes = Convert.FromBase64String(data);
+            string text = null;
+
+            ICryptoTransform cryptoDecrypt = _cryptoProvider.CreateDecryptor();
+			using (var MemoryStream = new MemoryStream(bytes))
+			{
+                using (var decryptStream = new CryptoStream(MemoryStream, cryptoDecrypt, CryptoStreamMode.Read))
+				{
+					using (var reader = new StreamReader(decryptStream))
+					{
+                        text = reader.ReadToEnd();
+					}
+				}
+			}
+            return text;
+        }
+	}
+}

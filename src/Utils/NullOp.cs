@@ -1,0 +1,9 @@
+namespace OBDALIA.Utils
+{
+	public class NullOp : IAsyncOp
+	{
+		public NullOp() { }
+
+		public bool Done { get { return true; } }
+	}
+}
