@@ -1,6 +1,4 @@
 using System.IO;
-using OBDALIA.Cryptography;
-using OBDALIA.Exceptions;
 using OBDALIA.Utils;
 using UnityEngine;
 

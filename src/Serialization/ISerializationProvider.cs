@@ -1,5 +1,4 @@
 using System.IO;
-using OBDALIA.Cryptography;
 
 namespace OBDALIA.Serialization
 {
