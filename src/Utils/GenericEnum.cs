@@ -23,9 +23,9 @@ namespace OBDALIA.Utils
 
             Name = name;
 
-			// Translation key is the lowercased type name, a dot and the key, e.g. key 3 on a type
-			// named Rarity gives "rarity.3".
-			_localizationKey = GetType().Name.ToLower() + "." + key.ToString();
+			// Translation key is "tr:", the lowercased type name, a dot and the key, e.g. key 3 on a
+			// type named Rarity gives "tr:rarity.3".
+			_localizationKey = "tr:" + GetType().Name.ToLower() + "." + key.ToString();
         }
 
 		public override string ToString()

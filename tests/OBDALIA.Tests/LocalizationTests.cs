@@ -79,5 +79,14 @@ namespace OBDALIA.Tests
 		{
 			Assert.Throws<TypeInitializationException>(() => Clash.FindByKey<Clash>("same"));
 		}
+
+		[Fact]
+		public void ValueComesFromTheLocalizationTree()
+		{
+			LocalizationTests.SetEnglish();
+			Assert.Equal("Rare!", Rarity.Rare.Value);
+			Assert.Equal("Rare!", Rarity.Rare.ToString());
+			Assert.Equal("Unable to find key: tr:rarity.1", Rarity.Common.Value);
+		}
 	}
 }
