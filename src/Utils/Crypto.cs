@@ -15,15 +15,20 @@ namespace OBDALIA.Utils
 		/// </summary>
 		public static void Init(string key)
 		{
-			_cryptoProvider = new DESCryptoServiceProvider();
+			_cryptoProvider = CreateProvider(key);
+		}
 
-			var bytes = new Rfc2898DeriveBytes(key, Encoding.ASCII.GetBytes(SALT));
+		private static DESCryptoServiceProvider CreateProvider(string key)
+		{
+			var cryptoProvider = new DESCryptoServiceProvider();
+			var cryptoCode = new Rfc2898DeriveBytes(key, Encoding.ASCII.GetBytes(SALT));
 
-			_cryptoProvider.Mode    = CipherMode.CBC;
-			_cryptoProvider.Padding = PaddingMode.PKCS7;
+			cryptoProvider.Mode    = CipherMode.CBC;
+			cryptoProvider.Padding = PaddingMode.PKCS7;
 
-			_cryptoProvider.Key = bytes.GetBytes(_cryptoProvider.KeySize / 8);
-			_cryptoProvider.IV  = bytes.GetBytes(_cryptoProvider.BlockSize / 8);
+			cryptoProvider.Key = cryptoCode.GetBytes(cryptoProvider.KeySize / 8);
+			cryptoProvider.IV  = cryptoCode.GetBytes(cryptoProvider.BlockSize / 8);
+			return cryptoProvider;
 		}
 
 		/// <summary>
@@ -51,14 +56,7 @@ namespace OBDALIA.Utils
 
 		public static string DESEncrypt(string key, string data)
 		{
-			var cryptoProvider = new DESCryptoServiceProvider();
-			var cryptoCode = new Rfc2898DeriveBytes(key, Encoding.ASCII.GetBytes(SALT));
-
-			cryptoProvider.Mode    = CipherMode.CBC;
-			cryptoProvider.Padding = PaddingMode.PKCS7;
-			
-			cryptoProvider.Key = cryptoCode.GetBytes(cryptoProvider.KeySize / 8);
-			cryptoProvider.IV  = cryptoCode.GetBytes(cryptoProvider.BlockSize / 8);
+			var cryptoProvider = CreateProvider(key);
 
 			byte[] encrypted = null;
 			ICryptoTransform cryptoEncrypt = cryptoProvider.CreateEncryptor();
@@ -80,13 +78,14 @@ namespace OBDALIA.Utils
 		/// Returns the decryption of data.
 		/// </summary>
 		/// <param name="data">data to be decrypted.</param>
+		/// <param name="key">key it was encrypted with; without it, the key given to Init.</param>
 		/// <returns>Decrypted data.</returns>
 		public static string DESDecrypt(string data, string key = null)
 		{
 			byte[] bytes = Convert.FromBase64String(data);
             string text = null;
 
-            ICryptoTransform cryptoDecrypt = _cryptoProvider.CreateDecryptor();
+            ICryptoTransform cryptoDecrypt = (key == null ? _cryptoProvider : CreateProvider(key)).CreateDecryptor();
 			using (var MemoryStream = new MemoryStream(bytes))
 			{
                 using (var decryptStream = new CryptoStream(MemoryStream, cryptoDecrypt, CryptoStreamMode.Read))

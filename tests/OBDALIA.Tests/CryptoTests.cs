@@ -1,3 +1,4 @@
+using System.Reflection;
 using OBDALIA.Utils;
 using Xunit;
 
@@ -11,6 +12,16 @@ namespace OBDALIA.Tests
 			Crypto.Init("key one");
 			Assert.Equal("secret text", Crypto.DESDecrypt(Crypto.DESEncrypt("secret text")));
 			Assert.Equal(Crypto.DESEncrypt("secret text"), Crypto.DESEncrypt("key one", "secret text"));
+		}
+
+		[Fact]
+		public void DecryptsWithTheGivenKeyWithoutInitAndAfterInitWithAnother()
+		{
+			typeof(Crypto).GetField("_cryptoProvider", BindingFlags.NonPublic | BindingFlags.Static).SetValue(null, null);
+			Assert.Equal("secret text", Crypto.DESDecrypt(Crypto.DESEncrypt("key two", "secret text"), "key two"));
+
+			Crypto.Init("other key");
+			Assert.Equal("secret text", Crypto.DESDecrypt(Crypto.DESEncrypt("key two", "secret text"), "key two"));
 		}
 	}
 
