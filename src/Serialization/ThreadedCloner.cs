@@ -25,6 +25,8 @@ namespace OBDALIA.Serialization{
 
 		Exception _ex = null;
 
+		readonly object _lock = new object();
+
 		public ThreadedCloner(TSerializer serializer = null)
 		{
 			_serializer = serializer;
@@ -48,34 +50,46 @@ namespace OBDALIA.Serialization{
 
 		public void Clone(TClonable toClone)
 		{
-			// Set before the thread starts so a caller polling right after this call never sees a
-			// false finished state.
-			IsCloning = true;
+			lock (_lock)
+			{
+				// Set before the thread starts so a caller polling right after this call never sees a
+				// false finished state.
+				IsCloning = true;
 
-			Clear();
+				Clear();
 
-			ToClone = toClone;
+				ToClone = toClone;
 
-			_t = new Thread(Clone);
+				_t = new Thread(Clone);
 
-			_t.Start ();
+				_t.Start ();
+			}
 		}
 
 		private void Clone()
 		{
-			_ex = null;
+			TClonable cloned = default(TClonable);
+			Exception error = null;
 
 			try
 			{
 				// Without an injected serializer a fresh one is built for each copy.
-				Cloned = (_serializer == null ? new TSerializer() : _serializer).Clone(ToClone);
+				cloned = (_serializer == null ? new TSerializer() : _serializer).Clone(ToClone);
 			}
 			catch(Exception ex)
 			{
-				_ex = ex;
+				error = ex;
 			}
 
-			IsCloning = false;
+			lock (_lock)
+			{
+				// A later Clone call has started another thread: this older copy is not its result.
+				if (_t != Thread.CurrentThread) return;
+
+				_ex = error;
+				Cloned = cloned;
+				IsCloning = false;
+			}
 		}
 
 	}
