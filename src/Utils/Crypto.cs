@@ -21,13 +21,13 @@ namespace OBDALIA.Utils
 		private static DESCryptoServiceProvider CreateProvider(string key)
 		{
 			var cryptoProvider = new DESCryptoServiceProvider();
-			var cryptoCode = new Rfc2898DeriveBytes(key, Encoding.ASCII.GetBytes(SALT));
+			var deriveBytes = new Rfc2898DeriveBytes(key, Encoding.ASCII.GetBytes(SALT));
 
 			cryptoProvider.Mode    = CipherMode.CBC;
 			cryptoProvider.Padding = PaddingMode.PKCS7;
 
-			cryptoProvider.Key = cryptoCode.GetBytes(cryptoProvider.KeySize / 8);
-			cryptoProvider.IV  = cryptoCode.GetBytes(cryptoProvider.BlockSize / 8);
+			cryptoProvider.Key = deriveBytes.GetBytes(cryptoProvider.KeySize / 8);
+			cryptoProvider.IV  = deriveBytes.GetBytes(cryptoProvider.BlockSize / 8);
 			return cryptoProvider;
 		}
 
@@ -40,15 +40,15 @@ namespace OBDALIA.Utils
 		{
 			byte[] encrypted = null;
 			ICryptoTransform cryptoEncrypt = _cryptoProvider.CreateEncryptor();
-			using (var MemoryStream = new MemoryStream())
+			using (var memoryStream = new MemoryStream())
 			{
-				using (var encryptStream = new CryptoStream(MemoryStream, cryptoEncrypt, CryptoStreamMode.Write))
+				using (var encryptStream = new CryptoStream(memoryStream, cryptoEncrypt, CryptoStreamMode.Write))
 				{
 					using (var writer = new StreamWriter(encryptStream))
 					{
 						writer.Write(data);
 					}
-					encrypted = MemoryStream.ToArray();
+					encrypted = memoryStream.ToArray();
 				}
 			}
 			return Convert.ToBase64String(encrypted);
@@ -60,15 +60,15 @@ namespace OBDALIA.Utils
 
 			byte[] encrypted = null;
 			ICryptoTransform cryptoEncrypt = cryptoProvider.CreateEncryptor();
-			using (var MemoryStream = new MemoryStream())
+			using (var memoryStream = new MemoryStream())
 			{
-				using (var encryptStream = new CryptoStream(MemoryStream, cryptoEncrypt, CryptoStreamMode.Write))
+				using (var encryptStream = new CryptoStream(memoryStream, cryptoEncrypt, CryptoStreamMode.Write))
 				{
 					using (var writer = new StreamWriter(encryptStream))
 					{
 						writer.Write(data);
 					}
-					encrypted = MemoryStream.ToArray();
+					encrypted = memoryStream.ToArray();
 				}
 			}
 			return Convert.ToBase64String(encrypted);
@@ -86,9 +86,9 @@ namespace OBDALIA.Utils
             string text = null;
 
             ICryptoTransform cryptoDecrypt = (key == null ? _cryptoProvider : CreateProvider(key)).CreateDecryptor();
-			using (var MemoryStream = new MemoryStream(bytes))
+			using (var memoryStream = new MemoryStream(bytes))
 			{
-                using (var decryptStream = new CryptoStream(MemoryStream, cryptoDecrypt, CryptoStreamMode.Read))
+                using (var decryptStream = new CryptoStream(memoryStream, cryptoDecrypt, CryptoStreamMode.Read))
 				{
 					using (var reader = new StreamReader(decryptStream))
 					{
