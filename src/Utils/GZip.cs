@@ -23,9 +23,7 @@ namespace OBDALIA.Utils
 			streamWriter.Write(data);
 			streamWriter.Close();
 			
-			var bytes = memoryStream.ToArray();
-			var result = Convert.ToBase64String(bytes);
-			return result;
+			return Convert.ToBase64String(memoryStream.ToArray());
 		}
 
 		/// <summary>
@@ -39,9 +37,7 @@ namespace OBDALIA.Utils
 			var zipStream = new GZipStream(new MemoryStream(compressedData), CompressionMode.Decompress);
 			StreamReader streamReader = new StreamReader(zipStream, Encoding.UTF8);
 
-			// reader zipStream
-			var result = streamReader.ReadToEnd();
-			return result;
+			return streamReader.ReadToEnd();
 		}
 		#endregion
 	}

@@ -66,13 +66,7 @@ namespace OBDALIA.Utils
 
 				List<T> enumValues = new List<T>();
 
-				BindingFlags bindingAttr = BindingFlags.FlattenHierarchy | BindingFlags.Public | BindingFlags.Static;
-				
-				Type enumType = typeof(T);
-				
-				FieldInfo[] info = enumType.GetFields(bindingAttr);
-
-				foreach(FieldInfo fieldInfo in info)
+				foreach(FieldInfo fieldInfo in typeof(T).GetFields(BindingFlags.FlattenHierarchy | BindingFlags.Public | BindingFlags.Static))
 				{
 					object val = fieldInfo.GetValue(null);
 
