@@ -113,10 +113,10 @@ namespace OBDALIA.Utils
 			if (currentNode is Dictionary<string, object>)
 			{
 				string key = path[0];
-				var temp = (Dictionary<string, object>)currentNode;
-				if (temp.ContainsKey(key))
+				var children = (Dictionary<string, object>)currentNode;
+				if (children.ContainsKey(key))
 				{
-					return LookupNode(path.GetRange(1, path.Count - 1), temp[key]);
+					return LookupNode(path.GetRange(1, path.Count - 1), children[key]);
 				}
 			}
 

@@ -18,7 +18,7 @@ namespace OBDALIA.Utils
 		{
 			if (_locale == null || !Localization.CurrentLocale.Equals(_locale))
 			{
-				// relookup key this property
+				// first call, or the locale changed: look the key up
 				_locale = Localization.CurrentLocale;
 				_value = Localization.GetString(Key);
 			}
