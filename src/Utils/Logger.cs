@@ -20,7 +20,7 @@ namespace OBDALIA.Utils
 
 			Log = _emptyLogDelegate;
 			if (Debug.isDebugBuild)
-			Log = Debug.Log;
+				Log = Debug.Log;
 			LogWarning = Debug.LogWarning;
 			LogError = Debug.LogError;
 			LogException = Debug.LogException;
