@@ -38,26 +38,16 @@ namespace OBDALIA.Utils
 		/// <returns>Encrypted data object.</returns>
 		public static string DESEncrypt (string data)
 		{
-			byte[] encrypted = null;
-			ICryptoTransform cryptoEncrypt = _cryptoProvider.CreateEncryptor();
-			using (var memoryStream = new MemoryStream())
-			{
-				using (var encryptStream = new CryptoStream(memoryStream, cryptoEncrypt, CryptoStreamMode.Write))
-				{
-					using (var writer = new StreamWriter(encryptStream))
-					{
-						writer.Write(data);
-					}
-					encrypted = memoryStream.ToArray();
-				}
-			}
-			return Convert.ToBase64String(encrypted);
+			return DESEncrypt(_cryptoProvider, data);
 		}
 
 		public static string DESEncrypt(string key, string data)
 		{
-			var cryptoProvider = CreateProvider(key);
+			return DESEncrypt(CreateProvider(key), data);
+		}
 
+		private static string DESEncrypt(DESCryptoServiceProvider cryptoProvider, string data)
+		{
 			byte[] encrypted = null;
 			ICryptoTransform cryptoEncrypt = cryptoProvider.CreateEncryptor();
 			using (var memoryStream = new MemoryStream())
